@@ -20,7 +20,7 @@ namespace Codice.Extensions.DevTrack
 		// Initialization
 		public DevTrackExtension ()
 		{
-			mConfig = ExtensionServices.LoadConfig(configfile, typeof(DevTrackExtensionConfiguration)) as DevTrackExtensionConfiguration;
+			mConfig = DevTrackExtensionConfiguration.Load(configfile);
 			mConfig.SetDefaultAttributePrefix("devtrack");
 
 			mBaseConfig = mConfig;
@@ -41,7 +41,7 @@ namespace Codice.Extensions.DevTrack
 		{
 			PlasticChangeset pcs = changesets[0] as PlasticChangeset;
 			if ( pcs!=null )
-				return ExtensionServices.GetTaskNumberFromBranch(pcs.Branch, mConfig.BranchPrefix).ToString();
+				return Util.GetTaskNumberFromBranch(pcs.Branch, mConfig.BranchPrefix).ToString();
 
 			return null;
 		}
