@@ -17,8 +17,8 @@ namespace Codice.I3
 			int secondRectangleLeft = (Width / 3) * 2;
 			int secondRectangleWidth = Width - secondRectangleLeft - 1;
 
-			LinearGradientBrush part1Brush = new LinearGradientBrush(new Rectangle(0, 0, secondRectangleLeft, 1), ThemeManager.Get().GetThemeColor(ThemeColor.Back1), ThemeManager.Get().GetThemeColor(ThemeColor.Back2), 0);
-			LinearGradientBrush part2Brush = new LinearGradientBrush(new Rectangle(secondRectangleLeft - 1, 0, secondRectangleWidth, 1), ThemeManager.Get().GetThemeColor(ThemeColor.Back2), ThemeManager.Get().GetThemeColor(ThemeColor.Back1), 0);
+			LinearGradientBrush part1Brush = new LinearGradientBrush(new Rectangle(0, 0, secondRectangleLeft, 1), ThemeManager.Get().GetThemeColor(ThemeColor.Back1), ThemeManager.Get().GetThemeColor(ThemeColor.Back2), 0f);
+			LinearGradientBrush part2Brush = new LinearGradientBrush(new Rectangle(secondRectangleLeft - 1, 0, secondRectangleWidth, 1), ThemeManager.Get().GetThemeColor(ThemeColor.Back2), ThemeManager.Get().GetThemeColor(ThemeColor.Back1), 0f);
 
 			// The left fill is one pixel wider and the right brush starts one pixel early so no
 			// seam shows at the join.

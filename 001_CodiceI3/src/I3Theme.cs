@@ -4,7 +4,7 @@ using System.Resources;
 
 namespace Codice.I3
 {
-  public class I3Theme : BaseTheme
+  public partial class I3Theme : BaseTheme
   {
     public override Color GetThemeColor(ThemeColor color)
     {

@@ -6,7 +6,7 @@ using System.Drawing.Text;
 
 namespace Codice.I3.CircularProgress
 {
-	public class OverlayLayer : BaseDrawingLayer
+	public partial class OverlayLayer : BaseDrawingLayer
 	{
 		private Image mImage;
 
