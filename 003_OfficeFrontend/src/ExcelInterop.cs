@@ -13,6 +13,27 @@ namespace OfficeFrontend
 	public class ExcelInterop : IOpenRevisionsProvider
 	{
 		/// <summary>
+		/// As WordInterop's, but without differences; the workbook events keep the item path on
+		/// the active workbook.
+		/// </summary>
+		public ExcelInterop(Microsoft.Office.Interop.Excel.Application application)
+		{
+			mApplication = application;
+			mController = new ActionController(this, null);
+
+			mController.BeforeCheckin += new EventHandler(Controller_GenericBeforeAction);
+			mController.BeforeCheckout += new CheckoutEventHandler(Controller_GenericBeforeAction);
+			mController.BeforeAdd += new EventHandler(Controller_BeforeAdd);
+			mController.BeforeRefresh += new EventHandler(Controller_BeforeRefresh);
+			mController.BeforeUpdate += new EventHandler(Controller_BeforeUpdate);
+			mController.AfterUpdate += new AfterOperationEventHandler(Controller_AfterUpdate);
+
+			mApplication.SheetChange += new AppEvents_SheetChangeEventHandler(Application_SheetChange);
+			mApplication.SheetActivate += new AppEvents_SheetActivateEventHandler(Application_SheetActivate);
+			mApplication.WorkbookActivate += new AppEvents_WorkbookActivateEventHandler(Application_WorkbookActivate);
+		}
+
+		/// <summary>
 		/// Gets a reference to the Plastic Controller class.
 		/// </summary>
 		public ActionController ActionController 

@@ -11,7 +11,7 @@ namespace OfficeFrontend
     /// <summary>
     /// Summary description for PlasticItem.
     /// </summary>
-    public class PlasticItem
+    public partial class PlasticItem
     {
         /// <summary>
         /// Wraps one document path and tracks its workspace revision info; diff and open requests

@@ -10,6 +10,30 @@ namespace OfficeFrontend
 {
     public class PowerPointInterop : IOpenRevisionsProvider
     {
+        /// <summary>
+        /// As WordInterop's, but without differences; the presentation events keep the item path
+        /// on the active presentation.
+        /// </summary>
+        public PowerPointInterop(Microsoft.Office.Interop.PowerPoint.Application application)
+        {
+            mApplication = application;
+            mController = new ActionController(this, null);
+
+            mController.BeforeCheckin += new EventHandler(Controller_GenericBeforeAction);
+            mController.BeforeCheckout += new CheckoutEventHandler(Controller_GenericBeforeAction);
+            mController.BeforeAdd += new EventHandler(Controller_BeforeAdd);
+            mController.BeforeRefresh += new EventHandler(Controller_BeforeRefresh);
+            mController.BeforeUpdate += new EventHandler(Controller_BeforeUpdate);
+            mController.AfterUpdate += new AfterOperationEventHandler(Controller_AfterUpdate);
+
+            mApplication.WindowSelectionChange +=
+                new EApplication_WindowSelectionChangeEventHandler(Application_WindowSelectionChange);
+            mApplication.AfterNewPresentation +=
+                new EApplication_AfterNewPresentationEventHandler(Application_AfterNewPresentation);
+            mApplication.PresentationOpen +=
+                new EApplication_PresentationOpenEventHandler(Application_PresentationOpen);
+        }
+
         public ActionController ActionController
         {
             get { return mController; }
