@@ -1,10 +1,8 @@
 // Stand-in for Excel's interop assembly (Microsoft.Office.Interop.Excel), the host program of
 // the add-in: only the members ExcelInterop calls. A workbook is a file on disk; opening makes it
 // the active one and raises WorkbookActivate, closing removes it and activates the one left.
-using System.Collections.Generic;
-using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.Excel
 {
@@ -43,7 +41,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public Workbook ActiveWorkbook
         {
-            get { return mWorkbooks.Active; }
+            get { return mWorkbooks.mOpen.Active; }
         }
 
         public Dialogs Dialogs
@@ -73,65 +71,36 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Opening a file already open activates that workbook again; ReadOnly may be Missing.
+        /// ReadOnly may be Missing.
         /// </summary>
         public Workbook Open(string Filename, object UpdateLinks, object ReadOnly, object Format,
             object Password, object WriteResPassword, object IgnoreReadOnlyRecommended,
             object Origin, object Delimiter, object Editable, object Notify, object Converter,
             object AddToMru, object Local, object CorruptLoad)
         {
-            string fullName = Path.GetFullPath(Filename);
-            if (!File.Exists(fullName))
-                throw new COMException("'" + fullName + "' could not be found.");
-
-            Workbook wb = mOpen.Find(w => string.Compare(w.FullName, fullName, true) == 0);
-            if (wb == null)
-                wb = new Workbook(this, fullName, ReadOnly is bool && (bool)ReadOnly);
-            mOpen.Remove(wb);
-            mOpen.Add(wb);
+            bool readOnly = ReadOnly is bool && (bool)ReadOnly;
+            Workbook wb = mOpen.Open(Filename, name => new Workbook(this, name, readOnly));
             mApplication.OnWorkbookActivate(wb);
             return wb;
-        }
-
-        internal Workbook Active
-        {
-            get { return mOpen.Count == 0 ? null : mOpen[mOpen.Count - 1]; }
         }
 
         internal void Remove(Workbook wb)
         {
             mOpen.Remove(wb);
             if (mOpen.Count > 0)
-                mApplication.OnWorkbookActivate(Active);
+                mApplication.OnWorkbookActivate(mOpen.Active);
         }
 
         Application mApplication;
-        List<Workbook> mOpen = new List<Workbook>();
+        internal OpenFiles<Workbook> mOpen = new OpenFiles<Workbook>();
     }
 
-    public class Workbook
+    public class Workbook : OfficeFile
     {
         internal Workbook(Workbooks workbooks, string fullName, bool readOnly)
+            : base(fullName, readOnly)
         {
             mWorkbooks = workbooks;
-            mFullName = fullName;
-            mReadOnly = readOnly ||
-                (File.GetAttributes(fullName) & FileAttributes.ReadOnly) != 0;
-        }
-
-        public string Path
-        {
-            get { return System.IO.Path.GetDirectoryName(mFullName); }
-        }
-
-        public string Name
-        {
-            get { return System.IO.Path.GetFileName(mFullName); }
-        }
-
-        internal string FullName
-        {
-            get { return mFullName; }
         }
 
         /// <summary>
@@ -158,8 +127,7 @@ namespace Microsoft.Office.Interop.Excel
 
         internal void SaveAs(string fullName)
         {
-            File.Copy(mFullName, fullName, true);
-            mFullName = fullName;
+            CopyTo(fullName);
             mSaved = true;
         }
 
@@ -171,9 +139,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         Workbooks mWorkbooks;
-        string mFullName;
         bool mSaved = true;
-        bool mReadOnly;
     }
 
     public class Dialogs

@@ -1,9 +1,6 @@
 // Stand-in for PowerPoint's interop assembly (Microsoft.Office.Interop.PowerPoint), the host
 // program of the add-in: only the members PowerPointInterop calls. A presentation is a file on
 // disk; opening makes it the active one and raises PresentationOpen, closing removes it.
-using System.Collections.Generic;
-using System.IO;
-using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.PowerPoint
@@ -38,7 +35,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public Presentation ActivePresentation
         {
-            get { return mPresentations.Active; }
+            get { return mPresentations.mOpen.Active; }
         }
 
         /// <summary>
@@ -71,62 +68,25 @@ namespace Microsoft.Office.Interop.PowerPoint
             get { return mOpen.Count; }
         }
 
-        /// <summary>
-        /// Opening a file already open activates that presentation again.
-        /// </summary>
         public Presentation Open(string FileName, MsoTriState ReadOnly, MsoTriState Untitled,
             MsoTriState WithWindow)
         {
-            string fullName = Path.GetFullPath(FileName);
-            if (!File.Exists(fullName))
-                throw new COMException("PowerPoint can't open " + fullName + ".");
-
-            Presentation pres = mOpen.Find(p => string.Compare(p.FullName, fullName, true) == 0);
-            if (pres == null)
-                pres = new Presentation(this, fullName, ReadOnly == MsoTriState.msoTrue);
-            mOpen.Remove(pres);
-            mOpen.Add(pres);
+            Presentation pres = mOpen.Open(FileName,
+                name => new Presentation(this, name, ReadOnly == MsoTriState.msoTrue));
             mApplication.OnPresentationOpen(pres);
             return pres;
         }
 
-        internal Presentation Active
-        {
-            get { return mOpen.Count == 0 ? null : mOpen[mOpen.Count - 1]; }
-        }
-
-        internal void Remove(Presentation pres)
-        {
-            mOpen.Remove(pres);
-        }
-
         Application mApplication;
-        List<Presentation> mOpen = new List<Presentation>();
+        internal OpenFiles<Presentation> mOpen = new OpenFiles<Presentation>();
     }
 
-    public class Presentation
+    public class Presentation : OfficeFile
     {
         internal Presentation(Presentations presentations, string fullName, bool readOnly)
+            : base(fullName, readOnly)
         {
             mPresentations = presentations;
-            mFullName = fullName;
-            mReadOnly = readOnly ||
-                (File.GetAttributes(fullName) & FileAttributes.ReadOnly) != 0;
-        }
-
-        public string Path
-        {
-            get { return System.IO.Path.GetDirectoryName(mFullName); }
-        }
-
-        public string Name
-        {
-            get { return System.IO.Path.GetFileName(mFullName); }
-        }
-
-        internal string FullName
-        {
-            get { return mFullName; }
         }
 
         /// <summary>
@@ -153,8 +113,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         internal void SaveAs(string fullName)
         {
-            File.Copy(mFullName, fullName, true);
-            mFullName = fullName;
+            CopyTo(fullName);
             mSaved = MsoTriState.msoTrue;
         }
 
@@ -163,12 +122,10 @@ namespace Microsoft.Office.Interop.PowerPoint
         /// </summary>
         public void Close()
         {
-            mPresentations.Remove(this);
+            mPresentations.mOpen.Remove(this);
         }
 
         Presentations mPresentations;
-        string mFullName;
         MsoTriState mSaved = MsoTriState.msoTrue;
-        bool mReadOnly;
     }
 }

@@ -1,9 +1,7 @@
 // Stand-in for Word's interop assembly (Microsoft.Office.Interop.Word), the host program of the
 // add-in: only the members WordInterop calls. A document is a file on disk; opening makes it the
 // active one, closing removes it, and Compare2002 reports the two files it compares.
-using System.Collections.Generic;
-using System.IO;
-using System.Runtime.InteropServices;
+using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.Word
 {
@@ -48,7 +46,7 @@ namespace Microsoft.Office.Interop.Word
         /// </summary>
         public Document ActiveDocument
         {
-            get { return mDocuments.Active; }
+            get { return mDocuments.mOpen.Active; }
         }
 
         internal void OnCompared(string baseFile, string comparedFile)
@@ -68,7 +66,7 @@ namespace Microsoft.Office.Interop.Word
         }
 
         /// <summary>
-        /// Opening a file already open activates that document again; ReadOnly may be Missing.
+        /// ReadOnly may be Missing.
         /// </summary>
         public Document Open(ref object FileName, ref object ConfirmConversions, ref object ReadOnly,
             ref object AddToRecentFiles, ref object PasswordDocument, ref object PasswordTemplate,
@@ -76,55 +74,20 @@ namespace Microsoft.Office.Interop.Word
             ref object Format, ref object Encoding, ref object Visible, ref object OpenAndRepair,
             ref object DocumentDirection, ref object NoEncodingDialog, ref object XMLTransform)
         {
-            string fullName = System.IO.Path.GetFullPath((string)FileName);
-            if (!File.Exists(fullName))
-                throw new COMException("This file could not be found: " + fullName);
-
-            Document doc = mOpen.Find(d => string.Compare(d.FullName, fullName, true) == 0);
-            if (doc == null)
-                doc = new Document(this, fullName, ReadOnly is bool && (bool)ReadOnly);
-            mOpen.Remove(doc);
-            mOpen.Add(doc);
-            return doc;
-        }
-
-        internal Document Active
-        {
-            get { return mOpen.Count == 0 ? null : mOpen[mOpen.Count - 1]; }
-        }
-
-        internal void Remove(Document doc)
-        {
-            mOpen.Remove(doc);
+            bool readOnly = ReadOnly is bool && (bool)ReadOnly;
+            return mOpen.Open((string)FileName, name => new Document(this, name, readOnly));
         }
 
         internal Application mApplication;
-        List<Document> mOpen = new List<Document>();
+        internal OpenFiles<Document> mOpen = new OpenFiles<Document>();
     }
 
-    public class Document
+    public class Document : OfficeFile
     {
         internal Document(Documents documents, string fullName, bool readOnly)
+            : base(fullName, readOnly)
         {
             mDocuments = documents;
-            mFullName = fullName;
-            mReadOnly = readOnly ||
-                (File.GetAttributes(fullName) & FileAttributes.ReadOnly) != 0;
-        }
-
-        public string Path
-        {
-            get { return System.IO.Path.GetDirectoryName(mFullName); }
-        }
-
-        public string Name
-        {
-            get { return System.IO.Path.GetFileName(mFullName); }
-        }
-
-        public string FullName
-        {
-            get { return mFullName; }
         }
 
         /// <summary>
@@ -154,19 +117,17 @@ namespace Microsoft.Office.Interop.Word
         {
             if (SaveChanges is WdSaveOptions && (WdSaveOptions)SaveChanges == WdSaveOptions.wdSaveChanges)
                 Save();
-            mDocuments.Remove(this);
+            mDocuments.mOpen.Remove(this);
         }
 
         public void Compare2002(string Name, ref object AuthorName, ref object CompareTarget,
             ref object DetectFormatChanges, ref object IgnoreAllComparisonWarnings,
             ref object AddToRecentFiles)
         {
-            mDocuments.mApplication.OnCompared(mFullName, Name);
+            mDocuments.mApplication.OnCompared(FullName, Name);
         }
 
         Documents mDocuments;
-        string mFullName;
         bool mSaved = true;
-        bool mReadOnly;
     }
 }
