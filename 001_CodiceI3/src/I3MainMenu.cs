@@ -15,7 +15,7 @@ namespace Codice.I3
 			// The bar is split at two thirds of the width: Back1 to Back2 on the left, then back
 			// to Back1 on the right.
 			int secondRectangleLeft = (Width / 3) * 2;
-			int secondRectangleWidth = Width - secondRectangleLeft - 1;
+			int secondRectangleWidth = Width - secondRectangleLeft + 1;
 
 			LinearGradientBrush part1Brush = new LinearGradientBrush(new Rectangle(0, 0, secondRectangleLeft, 1), ThemeManager.Get().GetThemeColor(ThemeColor.Back1), ThemeManager.Get().GetThemeColor(ThemeColor.Back2), 0f);
 			LinearGradientBrush part2Brush = new LinearGradientBrush(new Rectangle(secondRectangleLeft - 1, 0, secondRectangleWidth, 1), ThemeManager.Get().GetThemeColor(ThemeColor.Back2), ThemeManager.Get().GetThemeColor(ThemeColor.Back1), 0f);

@@ -140,7 +140,7 @@ namespace Codice.I3
         case I3Component.WindowStatusBar:
           // The status bar sits just above the bottom border: in a 300-high control it starts at
           // 300 - 40 - 2 = 258.
-          return new Rectangle(borderWidth, cbounds.Height -
+          return new Rectangle(ctrlBorder, cbounds.Height -
             StatusBarHeight - borderWidth, cbounds.Width - 2 * ctrlBorder, 
             StatusBarHeight);
 

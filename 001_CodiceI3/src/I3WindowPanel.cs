@@ -464,14 +464,14 @@ namespace Codice.I3
         mOriginalSize = Size;
         Cursor = GetResizeCursor();
       }
-      // A double click on the caption image closes the panel; elsewhere on the caption bar it only
-      // raises Maximize, even when mAffectParent is set.
+      // A double click on the caption image closes the panel; elsewhere on the caption bar it acts
+      // as the maximize button.
       if (e.Clicks == 2)
       {
         if (mCaptionImageRectangle.Contains(e.X, e.Y))
           mCloseButton_Click(null, null);
         else if (mCaptionBarRectangle.Contains(e.X, e.Y))
-          OnMaximize();
+          mMaxButton_Click(null, null);
       }
       base.OnMouseDown (e);
     }

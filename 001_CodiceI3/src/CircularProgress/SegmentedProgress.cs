@@ -142,8 +142,6 @@ namespace Codice.I3.CircularProgress
             // The offset is cut from each arc as a gap: with 5 and a 90 degree share the full arc
             // spans 85, while the next start still advances 90.
             float segmentAngle = segmentBaseAngle - mSegmentOffsetAngle;
-            // Progress 500 on an 85 degree arc draws 42.5 degrees.
-            float drawAngle = (s.Progress * segmentAngle) / 1000.0f;
 
             if (!(s is ProgressSpacingSegment))
             {
@@ -151,6 +149,8 @@ namespace Codice.I3.CircularProgress
                 {
                     segmentAngle = 0;
                 }
+                // Progress 500 on an 85 degree arc draws 42.5 degrees.
+                float drawAngle = (s.Progress * segmentAngle) / 1000.0f;
                 // Built around the origin and moved into place afterwards.
                 Rectangle outer = new Rectangle(-mOuterRadius, -mOuterRadius, mOuterRadius * 2, mOuterRadius * 2);
                 Rectangle inner = new Rectangle(outer.Location, outer.Size);
@@ -312,8 +312,7 @@ namespace Codice.I3.CircularProgress
             set
             {
                 if (mCurrentProgressSegment == null) return;
-                // Only the displayed text changes; the segment's Caption, returned by the getter,
-                // keeps its old value.
+                mCurrentProgressSegment.Caption = value;
                 mCaptionLayer.Text = value;
                 this.Invalidate();
             }
