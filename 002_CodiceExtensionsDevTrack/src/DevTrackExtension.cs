@@ -55,7 +55,7 @@ namespace Codice.Extensions.DevTrack
 				if ( mConfig.WorkingMode==ExtensionWorkingMode.Branch )
 				{
 					string branchTaskId = GetBranchFromChangesets(changesets);
-					if ( branchTaskId!=null )
+					if ( branchTaskId!=null && branchTaskId!="-1" )
 						taskIds = new string[]{branchTaskId};
 				}
 				CreateChangesetTaskLink(changesets, taskIds);
