@@ -186,10 +186,9 @@ namespace OfficeBackend2007 { public class MainPaneControl : UserControl {
     {
         if (historyTreeListView.SelectedNodes.Count != 2)
             return;
-        // The second selected node is passed as the first revision.
         mController.DiffRevisions(
-            ((historyTreeListView.SelectedNodes[1] as TreeListNode).Tag as History).FullRevisionSpec,
-            ((historyTreeListView.SelectedNodes[0] as TreeListNode).Tag as History).FullRevisionSpec);
+            ((historyTreeListView.SelectedNodes[0] as TreeListNode).Tag as History).FullRevisionSpec,
+            ((historyTreeListView.SelectedNodes[1] as TreeListNode).Tag as History).FullRevisionSpec);
     }
 
     private void SetDiffButtonEnablement()
