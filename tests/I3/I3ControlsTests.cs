@@ -12,7 +12,7 @@ namespace Tests.I3
   [Collection("WinForms")]
   public class I3ControlsTests
   {
-    class TestPanel : I3WindowPanel
+    internal class TestPanel : I3WindowPanel
     {
       public void Down(int x, int y, int clicks)
       {

@@ -9,14 +9,6 @@ namespace Tests.I3
   [Collection("WinForms")]
   public class SlipTests
   {
-    class TestPanel : I3WindowPanel
-    {
-      public void Down(int x, int y, int clicks)
-      {
-        OnMouseDown(new MouseEventArgs(MouseButtons.Left, clicks, x, y, 0));
-      }
-    }
-
     [Fact]
     public void MainMenuGradientReachesTheRightEdge()
     {
@@ -61,7 +53,7 @@ namespace Tests.I3
     [Fact]
     public void StatusBarSpansTheWidthOfTheCaptionBar()
     {
-      TestPanel panel = new TestPanel();
+      I3ControlsTests.TestPanel panel = new I3ControlsTests.TestPanel();
       panel.CaptionVisible = true;
       panel.StatusBarVisible = true;
       panel.Size = new Size(120, 100);
@@ -77,7 +69,7 @@ namespace Tests.I3
     public void CaptionDoubleClickMaximizesTheFormThePanelMoves()
     {
       Form form = new Form();
-      TestPanel panel = new TestPanel();
+      I3ControlsTests.TestPanel panel = new I3ControlsTests.TestPanel();
       panel.AffectParent = true;
       panel.CaptionVisible = true;
       panel.Size = new Size(200, 120);
