@@ -317,16 +317,6 @@ namespace Codice.I3.Tree
             Invalidate();
         }
 
-        protected override void OnMouseWheel(MouseEventArgs e)
-        {
-            base.OnMouseWheel(e);
-            if (!mScrolling)
-                return;
-            int value = mScrollBar.Value - e.Delta / 120 * mScrollBar.SmallChange;
-            int max = mScrollBar.Maximum - mScrollBar.LargeChange + 1;
-            mScrollBar.Value = Math.Max(0, Math.Min(value, max));
-        }
-
         /// <summary>
         /// A click selects the node under the mouse and focuses it; with MultiSelect, Ctrl+click
         /// adds it to the selection or takes it out.
