@@ -45,7 +45,6 @@ namespace Codice.I3
 		private int mValue = 0;
 		private int mSmallChange = 1;
 		private int mLargeChange = 10;
-		private ScrollPositionMode mScrollPositionMode = ScrollPositionMode.Traditional;
 
 		private bool mDragging = false;
 		private int mDragOffset;
@@ -171,22 +170,6 @@ namespace Codice.I3
 			{
 				mLargeChange = value;
 				Invalidate();
-			}
-		}
-
-		/// <summary>
-		/// Traditional pages towards a click in the channel; GoToClick centres the thumb on it.
-		/// </summary>
-		[DefaultValue(ScrollPositionMode.Traditional)]
-		public ScrollPositionMode ScrollPositionMode
-		{
-			get
-			{
-				return mScrollPositionMode;
-			}
-			set
-			{
-				mScrollPositionMode = value;
 			}
 		}
 
@@ -334,7 +317,7 @@ namespace Codice.I3
 
 		/// <summary>
 		/// Arrows step by SmallChange, the thumb starts a drag, the rest of the channel pages by
-		/// LargeChange or jumps, as ScrollPositionMode says.
+		/// LargeChange.
 		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
@@ -356,8 +339,6 @@ namespace Codice.I3
 				mDragging = true;
 				mDragOffset = position - thumbStart;
 			}
-			else if (mScrollPositionMode == ScrollPositionMode.GoToClick)
-				Value = GetValueAt(position - mUpArrowLength - thumbLength / 2);
 			else if (position < thumbStart)
 				Value -= mLargeChange;
 			else

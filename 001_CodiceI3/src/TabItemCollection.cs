@@ -37,7 +37,6 @@ namespace Codice.I3
     public TabItem this[int index]
     {
       get { return List[index] as TabItem; }
-      set { List[index] = value; }
     }
 
     public void Add(TabItem item)
@@ -59,26 +58,6 @@ namespace Codice.I3
           return;
 
       List.Remove(item);
-    }
-
-    public void RemoveAt(int index)
-    {
-      TabItem item = List[index] as TabItem;
-
-      if (mContainer != null)
-        if (!mContainer.ItemRemoved(item))
-          return;
-
-      List.RemoveAt(index);
-    }
-
-    public void Clear()
-    {
-      if (mContainer != null)
-        foreach (TabItem item in (IEnumerable)List)
-          mContainer.ItemRemoved(item);
-
-      List.Clear();
     }
   }
 }

@@ -49,7 +49,7 @@ namespace Codice.Client.BaseCommands
         public WorkspaceInfo GetWorkspaceFromPath(string path)
         {
             WorkspaceStore store = WorkspaceStore.Find(path);
-            return store == null ? null : new WorkspaceInfo(store.Root);
+            return store == null ? null : new WorkspaceInfo();
         }
 
         /// <summary>

@@ -13,13 +13,6 @@ namespace Codice.CM.Common
         /// workspace's revisions.
         /// </summary>
         public const string MARKER_DIR = ".wk";
-
-        public WorkspaceInfo(string clientPath)
-        {
-            ClientPath = clientPath;
-        }
-
-        public string ClientPath;
     }
 
     public class WorkspacePath

@@ -29,7 +29,6 @@ namespace Microsoft.Office.Core
 
         public string InitialFileName
         {
-            get { return mInitialFileName; }
             set { mInitialFileName = value; }
         }
 

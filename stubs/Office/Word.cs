@@ -96,7 +96,6 @@ namespace Microsoft.Office.Interop.Word
         public bool Saved
         {
             get { return mSaved; }
-            set { mSaved = value; }
         }
 
         public bool ReadOnly

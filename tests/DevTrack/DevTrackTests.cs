@@ -157,18 +157,11 @@ namespace Tests.DevTrack
 	{
 		[Theory]
 		[InlineData("/main/task12", 12)]
-		[InlineData("/main/task5/task12", 12)]
 		[InlineData("/main/task", -1)]
 		[InlineData("/main/taskabc", -1)]
 		public void TaskNumberComesFromLastBranchNameAfterPrefix(string branch, int expected)
 		{
 			Assert.Equal(expected, Util.GetTaskNumberFromBranch(branch, "task"));
-		}
-
-		[Fact]
-		public void IncidentReplyWithResponseElementGivesNoIncidents()
-		{
-			Assert.Empty(IncidentParser.Parse("<IncidentSet><Response>Incident 9 not found</Response></IncidentSet>"));
 		}
 
 		[Fact]

@@ -19,6 +19,9 @@ namespace Tests.I3
         OnMouseDown(new MouseEventArgs(MouseButtons.Left, clicks, x, y, 0));
       }
 
+      public void Move(int x, int y) { OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, x, y, 0)); }
+      public void Up(int x, int y) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
+
       public Rectangle CloseBounds { get { return mCloseButton.Bounds; } }
     }
 
@@ -28,6 +31,15 @@ namespace Tests.I3
       public void Hover() { OnMouseEnter(EventArgs.Empty); }
       public void Down() { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)); }
       public void Up(int x) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0)); }
+    }
+
+    class TestPushButton : I3PushButton
+    {
+      public void Click()
+      {
+        OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+      }
     }
 
     class Container : ITabItemCollectionContainer
@@ -124,11 +136,51 @@ namespace Tests.I3
     [Fact]
     public void PushButtonTogglesAndPaintsPushedColour()
     {
-      I3PushButton button = new I3PushButton();
+      TestPushButton button = new TestPushButton();
       button.Size = new Size(80, 24);
-      button.Pushed = true;
+      button.Click();
+      Assert.True(button.Pushed);
       Assert.Equal(Theme(ThemeColor.ButtonPushedBackground).ToArgb(),
         Draw(button).GetPixel(10, 12).ToArgb());
+      button.Click();
+      Assert.False(button.Pushed);
+    }
+
+    /// <summary>Presses at (x, y), moves the screen cursor by (dx, dy) and releases.</summary>
+    static void Drag(TestPanel panel, int x, int y, int dx, int dy)
+    {
+      Cursor.Position = new Point(100, 100);
+      panel.Down(x, y, 1);
+      Cursor.Position = new Point(100 + dx, 100 + dy);
+      panel.Move(x, y);
+      panel.Up(x, y);
+    }
+
+    [Fact]
+    public void WindowPanelDragsByItsCaptionAndResizesByGridSteps()
+    {
+      Control parent = new Control();
+      parent.Location = new Point(10, 10);
+      TestPanel panel = new TestPanel();
+      panel.Size = new Size(200, 120);
+      parent.Controls.Add(panel);
+
+      Drag(panel, 50, 10, 30, 20);
+      Assert.Equal(new Point(30, 20), panel.Location);
+      // Pressed below the caption, nothing moves.
+      Drag(panel, 50, 60, 30, 20);
+      Assert.Equal(new Point(30, 20), panel.Location);
+
+      panel.AffectParent = true;
+      Drag(panel, 50, 10, -5, 7);
+      Assert.Equal(new Point(5, 17), parent.Location);
+      Assert.Equal(new Point(30, 20), panel.Location);
+
+      panel.AffectParent = false;
+      panel.Resizable = true;
+      // 13 pixels down the bottom edge grow the height by one 8 pixel step.
+      Drag(panel, 100, 118, 0, 13);
+      Assert.Equal(new Size(200, 128), panel.Size);
     }
 
     [Fact]
@@ -207,11 +259,9 @@ namespace Tests.I3
       items.Remove(a);
       Assert.Equal(2, items.Count);
       container.Allow = true;
-      items.RemoveAt(0);
+      items.Remove(a);
       Assert.Same(b, items[0]);
-      items.Clear();
-      Assert.Empty(items);
-      Assert.Equal(3, container.Removed);
+      Assert.Equal(2, container.Removed);
     }
 
     [Fact]

@@ -70,7 +70,7 @@ namespace Tests.I3
     }
 
     [Fact]
-    public void ChannelPagesOrJumpsPerScrollPositionMode()
+    public void ChannelPagesByLargeChange()
     {
       TestV bar = NewV();
       bar.Value = 50;
@@ -78,12 +78,6 @@ namespace Tests.I3
       bar.Down(8, 150);
       Assert.Equal(60, bar.Value);
       bar.Down(8, 30);
-      Assert.Equal(50, bar.Value);
-
-      bar.ScrollPositionMode = ScrollPositionMode.GoToClick;
-      bar.Value = 0;
-      // thumb centred on 100: starts 68 px into the track, half of it
-      bar.Down(8, 100);
       Assert.Equal(50, bar.Value);
       Assert.Equal(new Rectangle(0, 84, 16, 32), bar.GetRectangle(ScZone.Thumb));
     }
