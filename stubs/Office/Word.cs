@@ -91,11 +91,11 @@ namespace Microsoft.Office.Interop.Word
         }
 
         /// <summary>
-        /// False while the document has changes not written to its file.
+        /// The stand-in edits no document, so none has changes not written to its file.
         /// </summary>
         public bool Saved
         {
-            get { return mSaved; }
+            get { return true; }
         }
 
         public bool ReadOnly
@@ -104,12 +104,10 @@ namespace Microsoft.Office.Interop.Word
         }
 
         /// <summary>
-        /// Every document here comes from its file, which holds its content, so saving only
-        /// clears the pending changes.
+        /// Every document here comes from its file, which holds its content: nothing to write.
         /// </summary>
         public void Save()
         {
-            mSaved = true;
         }
 
         public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
@@ -127,6 +125,5 @@ namespace Microsoft.Office.Interop.Word
         }
 
         Documents mDocuments;
-        bool mSaved = true;
     }
 }

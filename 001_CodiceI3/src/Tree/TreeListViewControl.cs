@@ -187,10 +187,18 @@ namespace Codice.I3.Tree
         /// </summary>
         private int GetNodeTop(int index)
         {
-            int y = GetRowsArea().Y - mScrollBar.Value;
-            for (int i = 0; i < index; i++)
-                y += GetNodeHeight(i);
-            return y;
+            return GetRowsArea().Y - mScrollBar.Value + GetRowsHeight(index);
+        }
+
+        /// <summary>
+        /// The height of the first count rows.
+        /// </summary>
+        private int GetRowsHeight(int count)
+        {
+            int height = 0;
+            for (int i = 0; i < count; i++)
+                height += GetNodeHeight(i);
+            return height;
         }
 
         private int GetNodeIndexAt(int y)
@@ -217,9 +225,7 @@ namespace Codice.I3.Tree
             mScrolling = false;
             Rectangle area = GetRowsArea();
 
-            int total = 0;
-            for (int i = 0; i < mNodes.Count; i++)
-                total += GetNodeHeight(i);
+            int total = GetRowsHeight(mNodes.Count);
 
             if (total <= area.Height || area.Height <= 0)
             {
@@ -270,9 +276,7 @@ namespace Codice.I3.Tree
             if (!mScrolling || index < 0 || index >= mNodes.Count)
                 return;
 
-            int top = 0;
-            for (int i = 0; i < index; i++)
-                top += GetNodeHeight(i);
+            int top = GetRowsHeight(index);
             int value = Math.Max(mScrollBar.Value, top + GetNodeHeight(index) - GetRowsArea().Height);
             mScrollBar.Value = Math.Min(value, top);
         }
