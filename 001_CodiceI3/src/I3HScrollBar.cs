@@ -110,6 +110,7 @@ namespace Codice.I3
 				Image scaledImage = new Bitmap(sourceImage.Width, mTotalBreadth);
 				Graphics g = Graphics.FromImage(scaledImage);
 				g.DrawImage(sourceImage, 0, 0, scaledImage.Width, scaledImage.Height);
+				g.Dispose();
 				return scaledImage;
 			}
 			else 

@@ -33,13 +33,15 @@ namespace Codice.I3
 
 			I3ComboBoxItem item;
 			Rectangle r = ea.Bounds;
+			SolidBrush foreBrush = new SolidBrush(this.ForeColor);
+			SolidBrush itemBrush = new SolidBrush(ea.ForeColor);
 			try 
 			{
 				item = (I3ComboBoxItem)this.Items[ea.Index];
 				// Falls back to text only when the item has no image or the list is empty.
 				if (item == null || item.ImageIndex == -1 || mImageList == null || mImageList.ImageItems.Count == 0)
 				{
-					ea.Graphics.DrawString(item.Text, ea.Font, new SolidBrush(this.ForeColor), r.Left, r.Top);
+					ea.Graphics.DrawString(item.Text, ea.Font, foreBrush, r.Left, r.Top);
 				}
 				else
 				{
@@ -47,7 +49,7 @@ namespace Codice.I3
 					// the catch.
 					Image img = mImageList.ImageItems[item.ImageIndex].Image;
 					ea.Graphics.DrawImage(img, r.Left, r.Top);
-					ea.Graphics.DrawString(item.Text, ea.Font, new SolidBrush(this.ForeColor), r.Left + img.Width + 2, r.Top);
+					ea.Graphics.DrawString(item.Text, ea.Font, foreBrush, r.Left + img.Width + 2, r.Top);
 				}
 			}
 			catch 
@@ -56,13 +58,15 @@ namespace Codice.I3
 				// the control's own Text is drawn.
 				if (ea.Index != -1)
 				{
-					ea.Graphics.DrawString(Items[ea.Index].ToString(), ea.Font, new SolidBrush(ea.ForeColor), r.Left, r.Top);
+					ea.Graphics.DrawString(Items[ea.Index].ToString(), ea.Font, itemBrush, r.Left, r.Top);
 				}
 				else
 				{
-					ea.Graphics.DrawString(this.Text, ea.Font, new SolidBrush(ea.ForeColor), r.Left, r.Top);
+					ea.Graphics.DrawString(this.Text, ea.Font, itemBrush, r.Left, r.Top);
 				}
 			}
+			foreBrush.Dispose();
+			itemBrush.Dispose();
 			base.OnDrawItem(ea);
 		}
 	}

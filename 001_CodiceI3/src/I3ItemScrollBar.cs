@@ -220,8 +220,8 @@ namespace Codice.I3
 
 			foreach (TabItem item in mItems)
 			{
-				// Items with neither their own image nor a default image are not drawn and get no
-				// hit rectangle, but still advance the stacking position.
+				// Items with neither their own image nor a default image are not drawn and get an
+				// empty hit rectangle, but still advance the stacking position.
 				Image img = (item.Image != null) ? item.Image : mDefaultImage;
 				int itemPosition = position;
 
@@ -243,11 +243,11 @@ namespace Codice.I3
 						// The clickable area is wider and taller than the image: 8 px each side
 						// horizontally, 10 px vertically.
 						imageRect.Inflate(8, 10);
-						// Rectangles are added only for drawn items, so their indexes can drift
-						// from mItems when some items have no image.
 						mItemRectangles.Add(imageRect);
 					}
 				}
+				else if (mUpdateItemRectangles)
+					mItemRectangles.Add(Rectangle.Empty);
 
 				position = itemPosition + mItemLength;
 			}
@@ -309,8 +309,8 @@ namespace Codice.I3
 
 				if (itemRect.Contains(e.X, e.Y))
 				{
-					// Assumes rectangle i belongs to item i; a click on a hit rectangle does not
-					// reach the base scrollbar.
+					// Rectangle i belongs to item i; a click on a hit rectangle does not reach the
+					// base scrollbar.
 					OnItemClicked( mItems[i] );
 					return;
 				}

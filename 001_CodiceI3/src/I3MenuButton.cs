@@ -39,18 +39,26 @@ namespace Codice.I3
 		}
 
 		/// <summary>
-		/// Both fonts derive from the current Font, so any font change rebuilds them.
+		/// Both fonts derive from the current Font, so any font change rebuilds them, disposing the
+		/// old pair; setting Font to one of the pair on hover changes nothing.
 		/// </summary>
 		protected virtual void UpdateFonts()
 		{
+			if (Font == mNormalFont || Font == mSelectedFont)
+				return;
+			if (mNormalFont != null)
+			{
+				mNormalFont.Dispose();
+				mSelectedFont.Dispose();
+			}
 			mNormalFont = new Font(Font, FontStyle.Regular);
 			mSelectedFont = new Font(Font, FontStyle.Bold);
 		}
 
 		protected override void OnMouseEnter(EventArgs e)
 		{
-			// Setting Font triggers OnFontChanged, which rebuilds the two fonts from this bold
-			// font.
+			// Setting Font triggers OnFontChanged, which keeps the two fonts, since this bold font
+			// is one of them.
 			Font = mSelectedFont;
 
 			base.OnMouseEnter (e);

@@ -308,25 +308,30 @@ namespace Codice.I3
 				BitBlt(hDest,0,0,mBackImage.Width, mBackImage.Height, hSource, 0,0, SRCCOPY );
                 ReleaseDC(mBackControl.Handle, hSource);
 
-                g.FillRectangle(mBackBrush, 0, 0, this.Width, this.Height);
-
                 g.ReleaseHdc(hDest);
+
+                g.FillRectangle(mBackBrush, 0, 0, this.Width, this.Height);
                 g.Dispose();
 			}
 		}
 
 		protected void SetPictureBoxBackground()
 		{
-			if(mBackImage != null)
+			// With no Image the picture box is empty and has no slice to cut.
+			if(mBackImage != null && mAnimationPictureBox.Width > 0 && mAnimationPictureBox.Height > 0)
 			{
 				Bitmap b = new Bitmap(mAnimationPictureBox.Width, mAnimationPictureBox.Height);
                 Graphics g = Graphics.FromImage(b);
                 Rectangle r1 = new Rectangle(0,0,b.Width, b.Height);
 				Rectangle r2 = mAnimationPictureBox.Bounds;
                 g.DrawImage(mBackImage, r1, r2.X, r2.Y, r2.Width, r2.Height, GraphicsUnit.Pixel);
+                g.Dispose();
 				// The picture box gets the slice of the snapshot under it, so the animation blends
 				// with the dimmed image.
+				Image old = mAnimationPictureBox.BackgroundImage;
 				mAnimationPictureBox.BackgroundImage = b;
+				if(old != null)
+					old.Dispose();
 			}
 		}
 		#endregion
@@ -350,6 +355,20 @@ namespace Codice.I3
 				UpdateContent();
 			}
 			base.OnVisibleChanged(e);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing)
+			{
+				mBackBrush.Dispose();
+				if(mBackImage != null)
+					mBackImage.Dispose();
+				if(mAnimationPictureBox.BackgroundImage != null)
+					mAnimationPictureBox.BackgroundImage.Dispose();
+				mCenteredStringFormat.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		#region event handlers

@@ -286,7 +286,10 @@ namespace Codice.I3
       GraphicsPath graphicsPath = GetRoundedRectangle(innerRectangle,
         ButtonRoundRadius);
 
-      g.FillPath(GetThemeBrush(color), graphicsPath);
+      // GetThemeBrush(Color) makes a new brush each time, so it is disposed here.
+      using (Brush brush = GetThemeBrush(color))
+        g.FillPath(brush, graphicsPath);
+      graphicsPath.Dispose();
     }
     #endregion
 

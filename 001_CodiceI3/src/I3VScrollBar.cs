@@ -183,6 +183,7 @@ namespace Codice.I3
 				Image scaledImage = new Bitmap(mTotalBreadth, sourceImage.Height);
 				Graphics g = Graphics.FromImage(scaledImage);
 				g.DrawImage(sourceImage, 0, 0, scaledImage.Width, scaledImage.Height);
+				g.Dispose();
 				return scaledImage;
 			}
 			else

@@ -239,7 +239,7 @@ namespace Codice.I3
 
     /// <summary>
     /// A zero width would give a degenerate gradient rectangle, so at least 1 pixel is used. Both
-    /// brushes are rebuilt on every resize.
+    /// brushes are rebuilt on every resize, and the old ones disposed.
     /// </summary>
     protected void UpdateCaptionBrushes()
     {
@@ -252,6 +252,11 @@ namespace Codice.I3
 
       Color inactiveColor = 
         ThemeManager.Get().GetThemeColor(ThemeColor.CaptionInactiveBackground);
+
+      if (mActiveCaptionBrush != null)
+        mActiveCaptionBrush.Dispose();
+      if (mInactiveCaptionBrush != null)
+        mInactiveCaptionBrush.Dispose();
 
       mActiveCaptionBrush = new LinearGradientBrush(
         gradBounds, activeColor, inactiveColor, 0f);
@@ -396,6 +401,7 @@ namespace Codice.I3
           controlRect.Height - statusRectangle.Height - 3, 
           controlRect.Width - 2 * borderWidth,  
           controlRect.Height - statusRectangle.Height - 3);
+        graphicsPen.Dispose();
       }
 
       // The border is drawn last so it stays above the caption and status bar fills.
@@ -405,6 +411,7 @@ namespace Codice.I3
     protected override void OnMouseLeave(EventArgs e)
     {
       this.Cursor = Cursors.Default;
+      base.OnMouseLeave(e);
     }
 
     protected override void OnMouseMove(MouseEventArgs e)

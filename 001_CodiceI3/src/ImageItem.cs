@@ -102,7 +102,17 @@ namespace Codice.I3
 		public ImageItem this[int index]
 		{
 			get { return List[index] as ImageItem; }
-			set { List[index] = value; }
+			set
+			{
+				if (mParent != null)
+					if (!mParent.ItemRemoved(List[index] as ImageItem))
+						return;
+
+				List[index] = value;
+
+				if (mParent != null)
+					mParent.ItemAdded(value);
+			}
 		}
 
 		public void Add(ImageItem item)

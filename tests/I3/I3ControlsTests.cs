@@ -21,6 +21,7 @@ namespace Tests.I3
 
       public void Move(int x, int y) { OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, x, y, 0)); }
       public void Up(int x, int y) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
+      public void LeaveMouse() { OnMouseLeave(EventArgs.Empty); }
 
       public Rectangle CloseBounds { get { return mCloseButton.Bounds; } }
     }
@@ -181,6 +182,35 @@ namespace Tests.I3
       // 13 pixels down the bottom edge grow the height by one 8 pixel step.
       Drag(panel, 100, 118, 0, 13);
       Assert.Equal(new Size(200, 128), panel.Size);
+
+      int left = 0;
+      panel.MouseLeave += delegate { left++; };
+      panel.LeaveMouse();
+      Assert.Equal(1, left);
+    }
+
+    [Fact]
+    public void OverlayCoversItsTargetWithACentredImage()
+    {
+      Control parent = new Control();
+      Panel target = new Panel();
+      target.SetBounds(10, 20, 200, 100);
+      I3OverlayAnimation overlay = new I3OverlayAnimation();
+      overlay.Visible = false;
+      parent.Controls.Add(target);
+      parent.Controls.Add(overlay);
+      overlay.TargetControl = target;
+
+      // Shown before any Image is set.
+      overlay.Visible = true;
+      Assert.Equal(target.Bounds, overlay.Bounds);
+
+      overlay.Image = new Bitmap(32, 32);
+      target.Width = 300;
+      Assert.Equal(target.Bounds, overlay.Bounds);
+      PictureBox box = overlay.Controls.OfType<PictureBox>().Single();
+      Assert.Equal(new Rectangle(134, 34, 32, 32), box.Bounds);
+      Assert.Equal(box.Size, box.BackgroundImage.Size);
     }
 
     [Fact]

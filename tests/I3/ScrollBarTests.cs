@@ -145,6 +145,16 @@ namespace Tests.I3
       bar.Down(24, 190);
       Assert.Null(clicked);
       Assert.Equal(10, bar.Value);
+
+      // An item with no image is not drawn, yet the next one still reports itself.
+      TestItems withBlank = new TestItems();
+      withBlank.Height = 200;
+      withBlank.Items.Add(new TabItem());
+      withBlank.Items.Add(second);
+      withBlank.ItemClicked += delegate(TabItem item) { clicked = item; };
+      withBlank.PaintNow();
+      withBlank.Down(24, 70);
+      Assert.Same(second, clicked);
     }
   }
 }

@@ -39,6 +39,21 @@ namespace Tests.I3
     }
 
     [Fact]
+    public void TextureLayerTilesItsTextureOverBoundsLargerThanIt()
+    {
+      Bitmap texture = new Bitmap(8, 8);
+      using (Graphics g = Graphics.FromImage(texture))
+        g.Clear(Color.Red);
+      ProgressDrawingTextureLayer layer = new ProgressDrawingTextureLayer(new Rectangle(10, 10, 100, 100), texture);
+      layer.Progress = 1000;
+
+      Bitmap b = new Bitmap(120, 120);
+      using (Graphics g = Graphics.FromImage(b))
+        layer.Paint(new PaintEventArgs(g, new Rectangle(0, 0, 120, 120)));
+      Assert.Equal(Color.Red.ToArgb(), b.GetPixel(60, 90).ToArgb());
+    }
+
+    [Fact]
     public void SegmentCaptionSetStaysWithTheSegment()
     {
       I3SegmentedProgress progress = new I3SegmentedProgress();

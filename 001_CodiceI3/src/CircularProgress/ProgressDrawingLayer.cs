@@ -49,6 +49,8 @@ namespace Codice.I3.CircularProgress
 			if (Bounds == Rectangle.Empty)
 				return;
 
+			if (Shape != null)
+				Shape.Dispose();
 			Shape = new GraphicsPath();
 
 			// Progress is in tenths of a percent: 1000 is a full circle, so 250 sweeps 90 degrees
@@ -73,9 +75,11 @@ namespace Codice.I3.CircularProgress
 			: base(bounds)
 		{
 			mTexture = texture;
-			// The texture is tiled relative to the construction bounds; changing Bounds later does
-			// not move it.
-			Brush = new TextureBrush(texture, WrapMode.Tile, bounds);
+			// The whole texture is tiled from the construction bounds' corner; changing Bounds later
+			// does not move it.
+			TextureBrush brush = new TextureBrush(texture, WrapMode.Tile);
+			brush.TranslateTransform(bounds.X, bounds.Y);
+			Brush = brush;
 			Pen = null;
 		}
 	}

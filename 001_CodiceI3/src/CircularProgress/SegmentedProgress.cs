@@ -174,6 +174,8 @@ namespace Codice.I3.CircularProgress
                 path.Transform(m);
 
                 Shape.AddPath(path, false);
+                path.Dispose();
+                m.Dispose();
             }
             // The full share is returned, so spacing segments and drawn gaps still advance the
             // start angle.
@@ -187,7 +189,9 @@ namespace Codice.I3.CircularProgress
                 return;
             }
             this.UpdateTotalLength();
-            // A fresh path replaces the previous Shape on each build.
+            // A fresh path replaces the previous Shape, disposed, on each build.
+            if (Shape != null)
+                Shape.Dispose();
             Shape = new GraphicsPath();
             // -90 degrees is straight up; GDI+ angles grow clockwise.
             float startAngle = -90;
@@ -439,10 +443,14 @@ namespace Codice.I3.CircularProgress
 
         public void Finish(Color topColor, Color bottomColor)
         {
-            // One gradient over the outer square recolours both rings.
+            // One gradient over the outer square recolours both rings. The one an earlier Finish
+            // made is disposed; mForeBrush stays for the layers UpdateSegments makes.
+            Brush old = mForegroundLayer.Brush;
             Brush b = new LinearGradientBrush(GetOuterRectangle(), topColor, bottomColor, 90.0f);
             mInnerLayer.Brush = b;
             mForegroundLayer.Brush = b;
+            if (old != null && old != mForeBrush)
+                old.Dispose();
             this.Invalidate();
         }
     }

@@ -52,8 +52,8 @@ namespace Codice.I3.Tree
                     rect.Y + Location.Y, w, Height);
                 // A default StringFormat wraps at word boundaries inside the rectangle and clips
                 // at its bottom.
-                StringFormat format = new StringFormat();
-                g.DrawString(txt, font, brush, strectangle, format);
+                using (StringFormat format = new StringFormat())
+                    g.DrawString(txt, font, brush, strectangle, format);
             }
         }
     }
