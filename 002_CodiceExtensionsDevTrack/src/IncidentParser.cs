@@ -29,9 +29,9 @@ namespace Codice.Extensions.DevTrack
 				doc.XmlResolver = null;
 				doc.LoadXml(sourceXml);
 
-				// Expects the first node of the document to be the wrapping element. A leading XML
-				// declaration has no children and would make root null.
-				XmlElement root = doc.FirstChild.FirstChild as XmlElement;
+				// The first element inside the wrapping element; a leading XML declaration, comments
+				// and whitespace are passed over.
+				XmlElement root = doc.DocumentElement.SelectSingleNode("*") as XmlElement;
 				// A second-level element named Response yields an empty list. Otherwise each of
 				// its children is one incident.
 				if ( root.Name!="Response" )

@@ -165,6 +165,15 @@ namespace Tests.DevTrack
 		}
 
 		[Fact]
+		public void IncidentReplyWithDeclarationAndCommentIsParsed()
+		{
+			IList tasks = IncidentParser.Parse("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<IncidentSet>" +
+				"<!-- reply --><Incidents><Incident><IncidentID>5</IncidentID><Title>t</Title></Incident></Incidents></IncidentSet>");
+			Assert.Single(tasks);
+			Assert.Equal("5", ((DevTrackIssue)tasks[0]).Id);
+		}
+
+		[Fact]
 		public void ChangeWithoutItemsOrTasksLeavesOutFilesAndIssues()
 		{
 			PlasticChangeset cs = new PlasticChangeset();

@@ -23,11 +23,11 @@ namespace Codice.Client.Extension
 			DevTrackExtensionConfiguration config = new DevTrackExtensionConfiguration();
 			try 
 			{
-				FileStream file = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read);
-				XmlSerializer s = new XmlSerializer(typeof(DevTrackExtensionConfiguration));
-				config = s.Deserialize(file) as DevTrackExtensionConfiguration;
-
-				file.Close();
+				using ( FileStream file = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read) )
+				{
+					XmlSerializer s = new XmlSerializer(typeof(DevTrackExtensionConfiguration));
+					config = s.Deserialize(file) as DevTrackExtensionConfiguration;
+				}
 			}
 			catch {}
 			return config;
