@@ -332,13 +332,16 @@ namespace OfficeFrontend
 		{
 			try
 			{
-				// Unlike the other actions this does not check mItem, so with no item AfterRefresh
-				// throws on mItem.ItemPath and the outer catch shows that error.
+				// Unlike the other actions mItem is checked only after BeforeRefresh, whose
+				// handlers set the item from the open document.
 				if (!mIsConnected)
 					return;
 
 				if (BeforeRefresh != null)
 					BeforeRefresh(this, EventArgs.Empty);
+
+				if (mItem == null)
+					return;
 
 				try
 				{
@@ -507,7 +510,16 @@ namespace OfficeFrontend
 			if ((mItem == null) || (!mIsConnected))
 				return;
 
-			mItem.RefreshStatus();
+			// Runs in the actions' finally blocks, so a failure is shown here, not thrown.
+			try
+			{
+				mItem.RefreshStatus();
+			}
+			catch (Exception ex)
+			{
+				HandleException(ex);
+				return;
+			}
 	
 			UpdateActionState();
 		}

@@ -94,10 +94,9 @@ namespace OfficeFrontend
 					missing, missing, missing, missing, missing, missing, 
 					missing, missing, missing, missing, missing, missing, missing, missing);
 
-				// If the user cancels Save As, the add still goes ahead; the item path stays
-				// whatever it was before.
+				// If the user cancels Save As, the add is cancelled.
 				if (!showResult)
-				  return;
+				  throw new CmException("OPERATION_CANCELED");
 			}
 			UpdateItemName(wb);
 

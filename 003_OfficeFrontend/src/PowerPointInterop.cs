@@ -90,7 +90,7 @@ namespace OfficeFrontend
                 save.InitialFileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), pre.Name);
                 int iChoose = save.Show();
                 if ( iChoose == 0 )
-                    return;
+                    throw new CmException("OPERATION_CANCELED");
                 save.Execute();
             }
 

@@ -62,11 +62,11 @@ namespace OfficeFrontend
                 catch ( COMException ce )
                 {
                     // This COM error code is raised when the user cancels the save dialog, so the
-                    // add is abandoned silently.
+                    // add is cancelled.
                     if ( ce.ErrorCode == -2146824090 ) 
                     {
                         // save as was cancelled by the user
-                        return;
+                        throw new CmException("OPERATION_CANCELED");
                     }
                     throw;
                 }
