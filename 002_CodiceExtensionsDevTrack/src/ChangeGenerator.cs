@@ -99,9 +99,7 @@ namespace Codice.Extensions.DevTrack
 			// Close flushes the writer into sw; reading sw before this could return truncated XML.
 			w.Close();
 
-			string result = sw.ToString();
-
-			return result;
+			return sw.ToString();
 		}
 
 		/// <summary>
@@ -112,7 +110,7 @@ namespace Codice.Extensions.DevTrack
 		/// <returns></returns>
 		public static string GenerateXmlForChangesets2(long changesetId, IList taskIds)
 		{
-			string s = "<?xml version=\"1.0\"?><ChangeSet>" +
+			return "<?xml version=\"1.0\"?><ChangeSet>" +
 				"    <Change>" +
 				"        <ChangeID>" + changesetId + "</ChangeID>" +
 				"        <ChangeName>Change by sample-dev - 04/03/2008 19:44:14 - 3</ChangeName>" +
@@ -135,7 +133,6 @@ namespace Codice.Extensions.DevTrack
 				"        </LinkedIssues>" +
 				"    </Change>" +
 				"</ChangeSet>";
-			return s;
 		}
 	}
 }

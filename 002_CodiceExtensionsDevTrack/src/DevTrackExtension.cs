@@ -14,7 +14,7 @@ namespace Codice.Extensions.DevTrack
 
 		private DevTrackHandler mHandler;
 
-		//配置文件
+		// Configuration file
 		string configfile = "devtrackextension.conf";
 
 		// Initialization

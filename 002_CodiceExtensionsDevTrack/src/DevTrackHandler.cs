@@ -98,7 +98,7 @@ namespace Codice.Extensions.DevTrack
 				string r = mDevTrackScmService.AddChange(result);
 				// The result is unused, but Parse throws on a non-zero ErrorType, so a rejected
 				// change surfaces as an exception to the caller.
-				Boolset b = BoolsetParser.Parse(r);
+				BoolsetParser.Parse(r);
 			}
 		}
 		
@@ -111,7 +111,7 @@ namespace Codice.Extensions.DevTrack
 				string result = ChangeGenerator.GenerateXmlForChangesets(new PlasticChangeset[]{changeset}, taskIds, mConfig);
 
 				string r = mDevTrackScmService.UpdateChange(result);
-				Boolset b = BoolsetParser.Parse(r);
+				BoolsetParser.Parse(r);
 			}
 		}
 
@@ -121,7 +121,7 @@ namespace Codice.Extensions.DevTrack
 			{
 				// The default unchecked cast wraps ids above int.MaxValue.
 				string r = mDevTrackScmService.DeleteChange((int)changesetId);
-				Boolset b = BoolsetParser.Parse(r);
+				BoolsetParser.Parse(r);
 			}
 		}
 	}

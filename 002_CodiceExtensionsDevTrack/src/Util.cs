@@ -18,8 +18,7 @@ namespace Codice.Extensions.DevTrack
             // gives null.
             if (branchName.Length > configuredBranchPreffix.Length)
             {
-                string sTask = branchName.Substring(configuredBranchPreffix.Length);
-                return sTask;
+                return branchName.Substring(configuredBranchPreffix.Length);
             }
 
             return null;
