@@ -151,12 +151,10 @@ namespace OfficeFrontend
 		/// <param name="bOpenAsReadOnly">read only or not</param>
 		Workbook OpenWorkBook(string fullPath, bool bOpenAsReadOnly)
 		{
-			Workbook book = mApplication.Workbooks.Open(fullPath, 
+			return mApplication.Workbooks.Open(fullPath, 
 				missing, bOpenAsReadOnly, missing, missing, missing, missing, 
 				missing, missing, missing, missing, missing, 
 				missing, missing, missing);
-
-			return book;
 		}
 
 		/// <summary>

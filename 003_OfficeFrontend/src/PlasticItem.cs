@@ -470,9 +470,9 @@ namespace OfficeFrontend
         private string GetTmpPathBasedOnRevisionSpec(string revisionSpec)
         {
             string tempPath = Path.GetTempPath();
-            int spaceRevSpec = revisionSpec.IndexOf("#");
-            string path = revisionSpec.Substring(0, spaceRevSpec);
-            string spec = revisionSpec.Substring(spaceRevSpec);
+            int specStart = revisionSpec.IndexOf("#");
+            string path = revisionSpec.Substring(0, specStart);
+            string spec = revisionSpec.Substring(specStart);
 
             string fileName = Path.GetFileName(path);
             string extension = Path.GetExtension(path);

@@ -135,13 +135,12 @@ namespace OfficeFrontend
         private Word.Document OpenDocument(string fileFullName, bool bOpenAsReadOnly)
         {
             object oFile = fileFullName;
-            object oFalse = bOpenAsReadOnly;
+            object oReadOnly = bOpenAsReadOnly;
 
-            Word.Document doc = mApplication.Documents.Open(
-                ref oFile, ref missing, ref oFalse, ref missing, ref missing,
+            return mApplication.Documents.Open(
+                ref oFile, ref missing, ref oReadOnly, ref missing, ref missing,
                 ref missing, ref missing, ref missing, ref missing, ref missing,
                 ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
-            return doc;
         }
 
         public void UpdateItemName(Word.Document doc)

@@ -179,7 +179,7 @@ namespace OfficeBackend2007 { public class MainPaneControl : UserControl {
         if (historyTreeListView.SelectedNodes.Count != 1)
             return;
         mController.DiffWithCurrent(
-            ((historyTreeListView.SelectedNodes[0] as TreeListNode).Tag as History).FullRevisionSpec);
+            (historyTreeListView.SelectedNodes[0].Tag as History).FullRevisionSpec);
     }
 
     private void diffSelectedButton_Click(object sender, EventArgs e)
@@ -187,8 +187,8 @@ namespace OfficeBackend2007 { public class MainPaneControl : UserControl {
         if (historyTreeListView.SelectedNodes.Count != 2)
             return;
         mController.DiffRevisions(
-            ((historyTreeListView.SelectedNodes[0] as TreeListNode).Tag as History).FullRevisionSpec,
-            ((historyTreeListView.SelectedNodes[1] as TreeListNode).Tag as History).FullRevisionSpec);
+            (historyTreeListView.SelectedNodes[0].Tag as History).FullRevisionSpec,
+            (historyTreeListView.SelectedNodes[1].Tag as History).FullRevisionSpec);
     }
 
     private void SetDiffButtonEnablement()
@@ -217,7 +217,7 @@ namespace OfficeBackend2007 { public class MainPaneControl : UserControl {
         if (historyTreeListView.SelectedNodes.Count != 1)
             return;
         mController.OpenRevision(
-            ((historyTreeListView.SelectedNodes[0] as TreeListNode).Tag as History).FullRevisionSpec);
+            (historyTreeListView.SelectedNodes[0].Tag as History).FullRevisionSpec);
     }
 
     protected override void Dispose(bool disposing)
