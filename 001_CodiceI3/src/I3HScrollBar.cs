@@ -53,7 +53,7 @@ namespace Codice.I3
 			// TopArrow
 			// 
 			this.TopArrow.Image = (Image) resources.GetObject("TopArrow.Image");
-			this.TopArrow.Location = new Point(0x86, 0x11);
+			this.TopArrow.Location = new Point(134, 17);
 			this.TopArrow.Name = "TopArrow";
 			this.TopArrow.TabIndex = 0;
 			this.TopArrow.Text = "label1";
@@ -61,7 +61,7 @@ namespace Codice.I3
 			// BottomArrow
 			// 
 			this.BottomArrow.Image = (Image) resources.GetObject("BottomArrow.Image");
-			this.BottomArrow.Location = new Point(0x11, 0x11);
+			this.BottomArrow.Location = new Point(17, 17);
 			this.BottomArrow.Name = "BottomArrow";
 			this.BottomArrow.TabIndex = 0;
 			this.BottomArrow.Text = "label2";
@@ -69,7 +69,7 @@ namespace Codice.I3
 			// Background
 			// 
 			this.Background.Image = (Image) resources.GetObject("Background.Image");
-			this.Background.Location = new Point(0xea, 0x11);
+			this.Background.Location = new Point(234, 17);
 			this.Background.Name = "Background";
 			this.Background.TabIndex = 0;
 			this.Background.Text = "label3";
@@ -77,7 +77,7 @@ namespace Codice.I3
 			// ThumbTopper
 			// 
 			this.ThumbTopper.Image = (Image) resources.GetObject("ThumbTopper.Image");
-			this.ThumbTopper.Location = new Point(0x155, 0x63);
+			this.ThumbTopper.Location = new Point(341, 99);
 			this.ThumbTopper.Name = "ThumbTopper";
 			this.ThumbTopper.TabIndex = 0;
 			this.ThumbTopper.Text = "label1";
@@ -85,7 +85,7 @@ namespace Codice.I3
 			// ThumbMiddle
 			// 
 			this.ThumbMiddle.Image = (Image) resources.GetObject("ThumbMiddle.Image");
-			this.ThumbMiddle.Location = new Point(0x1d2, 0x11);
+			this.ThumbMiddle.Location = new Point(466, 17);
 			this.ThumbMiddle.Name = "ThumbMiddle";
 			this.ThumbMiddle.TabIndex = 0;
 			this.ThumbMiddle.Text = "label3";
@@ -93,7 +93,7 @@ namespace Codice.I3
 			// ThumbBottomer
 			// 
 			this.ThumbBottomer.Image = (Image) resources.GetObject("ThumbBottomer.Image");
-			this.ThumbBottomer.Location = new Point(0x158, 0x11);
+			this.ThumbBottomer.Location = new Point(344, 17);
 			this.ThumbBottomer.Name = "ThumbBottomer";
 			this.ThumbBottomer.TabIndex = 0;
 			this.ThumbBottomer.Text = "label2";
@@ -141,8 +141,7 @@ namespace Codice.I3
 		{
 			// Swaps x with y and width with height, so rectangles computed in vertical terms map
 			// onto the horizontal layout.
-			Rectangle transformedRectangle = new Rectangle(y, x, height, width);
-			return transformedRectangle;
+			return new Rectangle(y, x, height, width);
 		}
 	}
 }

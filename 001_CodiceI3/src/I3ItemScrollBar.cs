@@ -232,7 +232,7 @@ namespace Codice.I3
 					// A fixed Position is scaled from scroll units to track pixels, e.g. Position
 					// 50 on a 0-100 range with a 200 px track gives 100 + padding.
 					if (item.Position != -1)
-						itemPosition = (int)((float)(trackLength * item.Position) / (float)shift) + mItemPadding;
+						itemPosition = (int)((float)(trackLength * item.Position) / shift) + mItemPadding;
 
 					Rectangle imageRect = new Rectangle((Width / 2) - (img.Width / 2), itemPosition, img.Width, img.Height);
 

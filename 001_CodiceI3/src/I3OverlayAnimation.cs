@@ -176,7 +176,6 @@ namespace Codice.I3
 		{
 			if(mBackImage != null)
 			{
-				Rectangle source = new Rectangle(0,0,mBackImage.Width,mBackImage.Height);
                 Rectangle target = e.ClipRectangle;
                 // Snapshot pixels map 1:1 to client pixels, so only the clip region is copied, at
                 // the same offsets.
@@ -236,7 +235,7 @@ namespace Codice.I3
 		/// Renders the target through its own paint handlers rather than from the screen, so the
 		/// overlay covering it does not end up in the snapshot.
 		/// </summary>
-		protected void CaptureBackground3()
+		protected void CaptureBackgroundByPainting()
 		{
 			if(mBackControl == null)	return;
 			if(mBackControl.Width < 1 ||
@@ -267,7 +266,7 @@ namespace Codice.I3
 			}
 		}
 
-		protected void CaptureBackground2()
+		protected void CaptureBackgroundByPrintMessage()
 		{
 			if(mBackControl == null)	return;
 			if(mBackControl.Width < 1 ||
@@ -292,7 +291,7 @@ namespace Codice.I3
 			g.Dispose();
 		}
 
-		protected void CaptureBackground()
+		protected void CaptureBackgroundFromScreen()
 		{
 			if(mBackControl != null)
 			{
@@ -342,7 +341,7 @@ namespace Codice.I3
 		protected void UpdateContent()
 		{
 			SetupBounds();
-			CaptureBackground3();
+			CaptureBackgroundByPainting();
 			SetPictureBoxBackground();
 		}
 

@@ -186,15 +186,15 @@ namespace Codice.I3
       ResourceManager rm = new 
         ResourceManager(this.GetType());
 
-      // Glyphs are indexed by the integer value of I3Glyph, so this order must follow that enum;
-      // several slots share the same resource image.
-      mGlyphs[0] = (Image)rm.GetObject("AttachButtonImage");
-      mGlyphs[1] = (Image)rm.GetObject("DettachButtonImage");
-      mGlyphs[2] = (Image)rm.GetObject("MaximizeButtonImage");
-      mGlyphs[3] = (Image)rm.GetObject("AttachButtonImage");
-      mGlyphs[4] = (Image)rm.GetObject("AttachButtonImage");
-      mGlyphs[5] = (Image)rm.GetObject("DettachButtonImage");
-      mGlyphs[6] = (Image)rm.GetObject("CloseButtonImage");
+      // Glyphs are indexed by the integer value of I3Glyph; several slots share the same resource
+      // image.
+      mGlyphs[(int)I3Glyph.ButtonAttach] = (Image)rm.GetObject("AttachButtonImage");
+      mGlyphs[(int)I3Glyph.ButtonUnattach] = (Image)rm.GetObject("DettachButtonImage");
+      mGlyphs[(int)I3Glyph.ButtonMaximize] = (Image)rm.GetObject("MaximizeButtonImage");
+      mGlyphs[(int)I3Glyph.ButtonRestore] = (Image)rm.GetObject("AttachButtonImage");
+      mGlyphs[(int)I3Glyph.TreeListViewPlus] = (Image)rm.GetObject("AttachButtonImage");
+      mGlyphs[(int)I3Glyph.TreeListViewMinus] = (Image)rm.GetObject("DettachButtonImage");
+      mGlyphs[(int)I3Glyph.ButtonClose] = (Image)rm.GetObject("CloseButtonImage");
     }
     
     public override Image GetGlyph(I3Glyph glyph)

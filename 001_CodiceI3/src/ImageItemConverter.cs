@@ -22,8 +22,6 @@ namespace Codice.I3
 			// image are not carried in the descriptor.
 			if (destinationType == typeof(InstanceDescriptor) && value is ImageItem)
 			{
-				ImageItem item = (ImageItem)value;
-
 				Type itemType = typeof(ImageItem);
 				ConstructorInfo ctor;
 				Type[] args = {};

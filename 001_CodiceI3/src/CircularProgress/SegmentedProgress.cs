@@ -137,7 +137,7 @@ namespace Codice.I3.CircularProgress
                 return 0;
             }
             // Share of 360 degrees: lengths 1, 2, 1 (total 4) give 90, 180 and 90.
-            float segmentBaseAngle = (float)(s.RelativeLength * 360) / (float)mTotalLength;
+            float segmentBaseAngle = (float)(s.RelativeLength * 360) / mTotalLength;
 
             // The offset is cut from each arc as a gap: with 5 and a 90 degree share the full arc
             // spans 85, while the next start still advances 90.

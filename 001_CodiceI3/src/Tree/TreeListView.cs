@@ -28,7 +28,7 @@ namespace Codice.I3.Tree
     }
 
     /// <summary>
-    /// Custom rendering is presumably where node layout fields are used instead of standard
+    /// In Custom mode the rows are drawn by the node layout fields instead of the standard column
     /// drawing.
     /// </summary>
     public enum TreeRenderMode
